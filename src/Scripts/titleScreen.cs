@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class titleScreen : MonoBehaviour {
+	public int levelId = 1;
+	public float loadtime = 9;
+	// Use this for initialization
+	void Start () {
+		Invoke("a1", loadtime);
+	}
+	void a1() {
+		Application.LoadLevel(levelId);
+	}
+	// Update is called once per frame
+	void Update () {
+		if(Input.GetKeyDown(KeyCode.Mouse0))
+		{
+			Application.LoadLevel(levelId);
+		}
+	}
+}
