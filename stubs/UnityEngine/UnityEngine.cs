@@ -38,6 +38,11 @@ namespace UnityEngine {
 			return copy;
 		}
 
+		// The active objects of the scene, or their components, oldest first.
+		public static T[] FindObjectsOfType<T> () where T : Object {
+			return GameObject.scene.Where (o => o.activeInHierarchy).SelectMany (o => o.components.Prepend<Object> (o)).OfType<T> ().ToArray ();
+		}
+
 		public static void Destroy (Object obj, float t = 0) {
 			if (t > 0)
 				Engine.After (t, () => Destroy (obj));
@@ -84,9 +89,9 @@ namespace UnityEngine {
 			return found.ToArray ();
 		}
 
-		public static GameObject Find (string name) { return Active ().FirstOrDefault (o => o.name == name); }
+		public static GameObject Find (string name) { return FindObjectsOfType<GameObject> ().FirstOrDefault (o => o.name == name); }
 
-		public static GameObject FindGameObjectWithTag (string tag) { return Active ().FirstOrDefault (o => o.tag == tag); }
+		public static GameObject FindGameObjectWithTag (string tag) { return FindObjectsOfType<GameObject> ().FirstOrDefault (o => o.tag == tag); }
 
 		public void SendMessage (string methodName, object value = null) {
 			foreach (MonoBehaviour m in components.OfType<MonoBehaviour> ().ToArray ())
@@ -98,10 +103,6 @@ namespace UnityEngine {
 			foreach (Transform child in transform.children)
 				child.gameObject.Remove ();
 		}
-
-		internal static IEnumerable<GameObject> Active () { return scene.Where (o => o.activeInHierarchy).ToArray (); }
-
-		internal static IEnumerable<T> All<T> () { return Active ().SelectMany (o => o.components.OfType<T> ()); }
 	}
 
 	public class Component : Object {
@@ -220,7 +221,7 @@ namespace UnityEngine {
 	public class GUILayer : Behaviour {
 		public GUIElement HitTest (Vector3 screenPosition) {
 			GUITexture hit = null;
-			foreach (GUITexture g in GameObject.All<GUITexture> ().Where (g => g.enabled)) {
+			foreach (GUITexture g in FindObjectsOfType<GUITexture> ().Where (g => g.enabled)) {
 				Rect r = g.pixelInset;
 				float x = g.transform.position.x * Screen.width + r.x, y = g.transform.position.y * Screen.height + r.y;
 				if (screenPosition.x >= x && screenPosition.x <= x + r.width && screenPosition.y >= y && screenPosition.y <= y + r.height
@@ -235,7 +236,7 @@ namespace UnityEngine {
 		public float orthographicSize = 5;
 
 		public static Camera main {
-			get { return GameObject.All<Camera> ().FirstOrDefault (c => c.gameObject.tag == "MainCamera"); }
+			get { return FindObjectsOfType<Camera> ().FirstOrDefault (c => c.gameObject.tag == "MainCamera"); }
 		}
 
 		public Ray ScreenPointToRay (Vector3 position) {
@@ -250,7 +251,7 @@ namespace UnityEngine {
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit ();
 			float nearest = maxDistance;
-			foreach (Collider c in GameObject.All<Collider> ()) {
+			foreach (Collider c in Object.FindObjectsOfType<Collider> ()) {
 				float enter = float.NegativeInfinity, exit = maxDistance;
 				for (int i = 0; i < 3; i++) {
 					float o = ray.origin[i], d = ray.direction[i];
@@ -357,11 +358,11 @@ namespace UnityEngine {
 		public static Action<string> build;
 		public static bool quit;
 		internal static string next;
-		static float now;
-		static List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>> ();
+		static double now;
+		static List<KeyValuePair<double, Action>> timers = new List<KeyValuePair<double, Action>> ();
 
 		internal static void After (float seconds, Action action) {
-			timers.Add (new KeyValuePair<float, Action> (now + seconds, action));
+			timers.Add (new KeyValuePair<double, Action> (now + seconds, action));
 		}
 
 		// The old scene's objects go, the host builds the new one, and its active objects awake.
@@ -392,7 +393,7 @@ namespace UnityEngine {
 			Input.pressed = KeyCode.None;
 			now += seconds * Time.timeScale;
 			Time.timeSinceLevelLoad += seconds * Time.timeScale;
-			foreach (KeyValuePair<float, Action> timer in timers.Where (t => t.Key <= now).ToArray ()) {
+			foreach (KeyValuePair<double, Action> timer in timers.Where (t => t.Key <= now).ToArray ()) {
 				timers.Remove (timer);
 				timer.Value ();
 			}
