@@ -214,6 +214,7 @@ public class GameTests {
 		Assert.Equal (1, Time.timeScale);
 		Run ("wait 0.1", "tap pause", "wait 1", "tap home");
 		Assert.Equal ("menu", Application.loadedLevelName);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]

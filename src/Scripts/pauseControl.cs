@@ -39,6 +39,7 @@ public class pauseControl : MonoBehaviour {
 			}
 			else if(hit.collider.name.Contains("home"))
 			{
+				Time.timeScale = 1;
 				Application.LoadLevel("menu");
 			}
 			else if(hit.collider.name.Contains("resume"))
