@@ -43,61 +43,61 @@ public class CansLevel : MonoBehaviour {
 						SecondTenCans[i].SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level11") == 1){
-						GameObject.Find("Lock11").SetActive(false);
+						GameObject.Find("Lock11")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock11").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level12") == 1){
-						GameObject.Find("Lock12").SetActive(false);
+						GameObject.Find("Lock12")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock12").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level13") == 1){
-						GameObject.Find("Lock13").SetActive(false);
+						GameObject.Find("Lock13")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock13").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level14") == 1){
-						GameObject.Find("Lock14").SetActive(false);
+						GameObject.Find("Lock14")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock14").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level15") == 1){
-						GameObject.Find("Lock15").SetActive(false);
+						GameObject.Find("Lock15")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock15").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level16") == 1){
-						GameObject.Find("Lock16").SetActive(false);
+						GameObject.Find("Lock16")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock16").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level17") == 1){
-						GameObject.Find("Lock17").SetActive(false);
+						GameObject.Find("Lock17")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock17").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level18") == 1){
-						GameObject.Find("Lock18").SetActive(false);
+						GameObject.Find("Lock18")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock18").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level19") == 1){
-						GameObject.Find("Lock19").SetActive(false);
+						GameObject.Find("Lock19")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock19").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level20") == 1){
-						GameObject.Find("Lock20").SetActive(false);
+						GameObject.Find("Lock20")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock20").SetActive(true);
@@ -114,55 +114,55 @@ public class CansLevel : MonoBehaviour {
 						SecondTenCans[i].SetActive(false);
 					}
 					if(PlayerPrefs.GetInt("Level2") == 1){
-						GameObject.Find("Lock2").SetActive(false);
+						GameObject.Find("Lock2")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock2").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level3") == 1){
-						GameObject.Find("Lock3").SetActive(false);
+						GameObject.Find("Lock3")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock3").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level4") == 1){
-						GameObject.Find("Lock4").SetActive(false);
+						GameObject.Find("Lock4")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock4").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level5") == 1){
-						GameObject.Find("Lock5").SetActive(false);
+						GameObject.Find("Lock5")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock5").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level6") == 1){
-						GameObject.Find("Lock6").SetActive(false);
+						GameObject.Find("Lock6")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock6").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level7") == 1){
-						GameObject.Find("Lock7").SetActive(false);
+						GameObject.Find("Lock7")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock7").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level8") == 1){
-						GameObject.Find("Lock8").SetActive(false);
+						GameObject.Find("Lock8")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock8").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level9") == 1){
-						GameObject.Find("Lock9").SetActive(false);
+						GameObject.Find("Lock9")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock9").SetActive(true);
 					}
 					if(PlayerPrefs.GetInt("Level10") == 1){
-						GameObject.Find("Lock10").SetActive(false);
+						GameObject.Find("Lock10")?.SetActive(false);
 					}
 					else{
 						GameObject.Find("Lock10").SetActive(true);

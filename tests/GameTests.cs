@@ -104,6 +104,7 @@ public class GameTests {
 		Assert.True (Shown ("Level1") && Shown ("Lock2") && Shown ("Next"));
 		Assert.False (Shown ("Level11") || Shown ("Lock3") || Shown ("Back"));
 		Assert.Equal (.25f, GameObject.Find ("Home").transform.position.x);
+		Assert.DoesNotContain ("Exception", Run ("tap Next"));
 	}
 
 	[Fact]
