@@ -5,9 +5,9 @@ public class titleScreen : MonoBehaviour {
 	public float loadtime = 9;
 	// Use this for initialization
 	void Start () {
-		Invoke("a1", loadtime);
+		Invoke("loadLevel", loadtime);
 	}
-	void a1() {
+	void loadLevel() {
 		Application.LoadLevel(levelId);
 	}
 	// Update is called once per frame
